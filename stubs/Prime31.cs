@@ -12,10 +12,7 @@ namespace Prime31 {
 		public override string ToString() { return "<GooglePurchase> productId: " + productId; }
 	}
 
-	public class GoogleSkuInfo {
-		public string productId;
-		public override string ToString() { return "<GoogleSkuInfo> productId: " + productId; }
-	}
+	public class GoogleSkuInfo { }
 
 	public static class GoogleIABManager {
 		internal static List<GooglePurchase> _owned = new List<GooglePurchase>();

@@ -171,7 +171,6 @@ namespace UnityEngine {
 	public class AsyncOperation : YieldInstruction {
 		internal int _scene;
 		public bool allowSceneActivation = true;
-		public bool isDone { get; internal set; }
 	}
 
 	/// <summary>
@@ -187,7 +186,7 @@ namespace UnityEngine {
 		internal static AsyncOperation _async;
 		static HashSet<Behaviour> _started = new HashSet<Behaviour>();
 		static Dictionary<string, MethodInfo> _methods = new Dictionary<string, MethodInfo>();
-		public static int frameCount;
+		internal static int frameCount;
 
 		/// <summary>Clears whatever a former run left, then loads the first of the given scenes.</summary>
 		public static void Boot(params string[] scenes) {
@@ -239,7 +238,6 @@ namespace UnityEngine {
 			}
 			if (_async != null && _async.allowSceneActivation) {
 				_sceneToLoad = _async._scene;
-				_async.isDone = true;
 				_async = null;
 			}
 			if (_sceneToLoad != null) {
@@ -373,8 +371,8 @@ namespace UnityEngine {
 	}
 
 	public static class Screen {
-		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
+		public static int width { get { return 1280; } }
+		public static int height { get { return 720; } }
 	}
 
 	public class Camera : Behaviour {

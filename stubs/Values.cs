@@ -22,7 +22,6 @@ namespace UnityEngine {
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 	}
 
 	public struct Vector2 {
@@ -31,7 +30,6 @@ namespace UnityEngine {
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-		public override string ToString() { return string.Format("({0:F2}, {1:F2})", x, y); }
 	}
 
 	public struct Quaternion {
