@@ -104,6 +104,8 @@ public class GameplayController1_H : MonoBehaviour {
 	}
 
 	IEnumerator Start() {
+        // The flag is static and outlives the last scene, so firing waits for this one's character.
+        Globals.READY_TO_SHOOT = false;
 
         // On iPad the layout is shifted horizontally so the scene fits the different aspect ratio.
         if (SystemInfo.deviceModel.Contains("iPad")) {
@@ -287,8 +289,8 @@ public class GameplayController1_H : MonoBehaviour {
 		// Recomputed after the switch so the aim follows the character now loaded.
 		_shootDirection = Vector3.Normalize(_activeCharacter.transform.position);
 	
-        // Started by name so it runs on the coroutine scheduler. After its 2 s delay, firing is
-        // allowed again and aiming only resumes while characters remain.
+        // Started by name so it runs on the coroutine scheduler. After its 2 s delay, firing and
+        // aiming resume only while characters remain and the game is not won.
         StartCoroutine("ResumeProjection");	
 	}
 
@@ -353,13 +355,12 @@ public class GameplayController1_H : MonoBehaviour {
 	IEnumerator ResumeProjection(){
 		yield return new WaitForSeconds(2f);
 
-        Globals.READY_TO_SHOOT = true;
-
-		if(_numberOfPlayers > 0){
+		if(_numberOfPlayers > 0 && _isGameActive){
+	        Globals.READY_TO_SHOOT = true;
 			_shouldUpdateProjectile = true;
 		}
 
-		if(_activeCharacter != null){
+		if(_activeCharacter != null && _numberOfPlayers > 0){
 			_activeCharacter.GetComponent<Animator> ().enabled = false;
 			_activeCharacter.transform.parent = _goodguys.transform;
 		}

@@ -84,7 +84,7 @@ public class GameplayTests : GameTest {
 		StartLevel1();
 		PassTutorial();
 		if (hitter == "Hillary2") Do("wait 2", "fire");
-		Do("hit " + hitter + " Trump " + damage, "wait 5.2");
+		Do("hit " + hitter + " Trump " + damage, "wait 2.5", "fire", "wait 2.7");
 		Assert.True(Level1._gameover.activeSelf);
 		Do("wait 9");
 		GameplayController1_H c = Level1;
@@ -131,7 +131,9 @@ public class GameplayTests : GameTest {
 	public void WinningWithTheLastCharacterShowsNoFailedScreen() {
 		StartLevel1();
 		PassTutorial();
-		Do("wait 2", "fire", "wait 2", "fire", "hit Hillary3 Trump 40", "wait 20");
+		Do("wait 2", "fire", "wait 2", "fire", "wait 2.1", "fire");
+		Assert.Null(Level1._hillary3.transform.parent);
+		Do("hit Hillary3 Trump 40", "wait 20");
 		Assert.True(Level1._gameover.activeSelf);
 		Assert.False(Level1._gameoverFailed.activeSelf);
 		Assert.Equal((4040 + 5000).ToString(), Level1._gameoverScore.text);
