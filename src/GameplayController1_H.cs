@@ -61,9 +61,9 @@ public class GameplayController1_H : MonoBehaviour {
     private Vector2[] _projectilePoints = new Vector2[15];
 	private GameObject[] _dottedTrajectory;
 	private GameObject _activeCharacter;
-	private Animator _animTrump1;
-    private Animator _animTrump2;
-    private Animator _animTrump3;
+	private Animator _animHillary1;
+    private Animator _animHillary2;
+    private Animator _animHillary3;
 
 	private Vector3 _shootDirection = new Vector3();
     private float _time = 0.05f;
@@ -130,23 +130,23 @@ public class GameplayController1_H : MonoBehaviour {
         _highscore = l1._highscore;
         _highscoreText.text = _highscore.ToString();
 
-        _animTrump1 = _hillary1.GetComponent<Animator>();
-        _animTrump2 = _hillary2.GetComponent<Animator>();
-        _animTrump3 = _hillary3.GetComponent<Animator>();
+        _animHillary1 = _hillary1.GetComponent<Animator>();
+        _animHillary2 = _hillary2.GetComponent<Animator>();
+        _animHillary3 = _hillary3.GetComponent<Animator>();
 
-        _animTrump1.SetTrigger("Getin1");
-        _animTrump2.SetTrigger("Getin2");
-        _animTrump3.SetTrigger("Getin3");
+        _animHillary1.SetTrigger("Getin1");
+        _animHillary2.SetTrigger("Getin2");
+        _animHillary3.SetTrigger("Getin3");
 
         // These delays wait for the entry animations to finish. Aiming and the tutorial only start
         // after the first character is parented under _goodguys with its Animator turned off.
         yield return new WaitForSeconds(0.5f);
-        _animTrump1.SetTrigger("Getincanon1");
+        _animHillary1.SetTrigger("Getincanon1");
 
         yield return new WaitForSeconds(2f);
         // The Animator is turned off so it no longer drives the transform, leaving the character
         // free to follow physics and parenting.
-        _animTrump1.enabled = false;
+        _animHillary1.enabled = false;
 		_hillary1.transform.parent = _goodguys.transform;
 
 		_activeCharacter = _hillary1;
@@ -191,7 +191,7 @@ public class GameplayController1_H : MonoBehaviour {
 		// _force is negative (it starts at -15 and comes from the slider), so the launch runs
 		// opposite to the direction from the origin to the character.
 		float _newVelocityX = _shootDirection.x * _force;
-		float _newVelocityZ = _shootDirection.y * _force;
+		float _newVelocityY = _shootDirection.y * _force;
 
         // Samples 15 positions 0.05 s apart, so the dotted line previews the first 0.7 s of
         // flight. Each point uses p = p0 + v*t - g*t*t/2, and only the vertical part carries
@@ -201,7 +201,7 @@ public class GameplayController1_H : MonoBehaviour {
 
 			_projectilePoints[i] = new Vector2(
 				go.transform.position.x + _newVelocityX * dt, 
-				go.transform.position.y + _newVelocityZ * dt - (g * dt*dt) / 2.0f);
+				go.transform.position.y + _newVelocityY * dt - (g * dt*dt) / 2.0f);
 		}
 	}
 
@@ -268,13 +268,13 @@ public class GameplayController1_H : MonoBehaviour {
 			
 			_activeCharacter = _hillary2;
 			RevertCanon();
-			_animTrump2.SetTrigger("Getincanon2");
+			_animHillary2.SetTrigger("Getincanon2");
             _soundController.PlayHillaryEntry();
             break;
 		case 1:
 			_activeCharacter = _hillary3;
 			RevertCanon();
-			_animTrump3.SetTrigger("Getincanon3");
+			_animHillary3.SetTrigger("Getincanon3");
             _soundController.PlayHillaryEntry();
             break;
 

@@ -5,7 +5,7 @@ public class Parallex : MonoBehaviour {
 	public float scrollSpeed;
 	public int _sortingLayer;
 
-	private float tileSizeZ;
+	private float tileSizeX;
 	float _worldScreenHeight; 
 	float _worldScreenWidth;
 
@@ -18,12 +18,12 @@ public class Parallex : MonoBehaviour {
 
 		transform.localScale = new Vector3 (_worldScreenWidth, _worldScreenHeight);
 	
-		tileSizeZ = _worldScreenWidth;
+		tileSizeX = _worldScreenWidth;
 		startPosition = transform.position;
 	}
 
 	void Update () {
-		float newPosition = Mathf.Repeat (Time.time * scrollSpeed, tileSizeZ);
+		float newPosition = Mathf.Repeat (Time.time * scrollSpeed, tileSizeX);
 		transform.position = new Vector3((startPosition + Vector3.right * -newPosition).x, (startPosition + Vector3.right * -newPosition).y, -_sortingLayer);
 	}
 }

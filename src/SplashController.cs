@@ -101,8 +101,8 @@ public class SplashController : MonoBehaviour {
 	}
 
 	private void FirstAppLaunchSetup(){
-		bool isFirstTime = AP_Utilities.GetBool (Globals.KEY_IS_APP_NOT_LAUNCHED_FIRST_TIME);
-		if (!isFirstTime) {
+		bool isAppNotLaunchedFirstTime = AP_Utilities.GetBool (Globals.KEY_IS_APP_NOT_LAUNCHED_FIRST_TIME);
+		if (!isAppNotLaunchedFirstTime) {
 			AP_Utilities.SetBool (Globals.KEY_IS_APP_NOT_LAUNCHED_FIRST_TIME, true);
 
 			Level Level1Trump = new Level (true, false, 0, 0);
