@@ -126,7 +126,7 @@ public class GameplayController1_H : MonoBehaviour {
         _soundController = FindObjectOfType<SoundController>();
         _soundController.SetMusicVolume(0.15f);
 
-        Level l1 = (Level)_xmlUtils.DeserializeObject(_xmlUtils.LoadXML("level1H"));
+        Level l1 = (Level)_xmlUtils.DeserializeObject(_xmlUtils.LoadXML(Globals.KEY_LEVEL_1_HILLARY));
         _highscore = l1._highscore;
         _highscoreText.text = _highscore.ToString();
 
@@ -217,7 +217,7 @@ public class GameplayController1_H : MonoBehaviour {
         for (int i = 0; i < _projectilePoints.Length; i++) {
 			_dottedTrajectory[i] = Instantiate(_dotPrefab, 
 				new Vector3(_projectilePoints[i].x, _projectilePoints[i].y, 10), 
-				Quaternion.identity) as GameObject;
+				Quaternion.identity);
         }
 	}
 
@@ -419,8 +419,8 @@ public class GameplayController1_H : MonoBehaviour {
             numberOfStarsCollected = 2;
         }
 
-        Level l1 = (Level) _xmlUtils.DeserializeObject( _xmlUtils.LoadXML("level1H") );
-        Level l2 = (Level) _xmlUtils.DeserializeObject( _xmlUtils.LoadXML("level2H") );
+        Level l1 = (Level) _xmlUtils.DeserializeObject( _xmlUtils.LoadXML(Globals.KEY_LEVEL_1_HILLARY) );
+        Level l2 = (Level) _xmlUtils.DeserializeObject( _xmlUtils.LoadXML(Globals.KEY_LEVEL_2_HILLARY) );
 
         int currentHighscore = l1._highscore;
         // Progress is saved only when the high score is beaten. In that case level 2 is also
@@ -429,12 +429,10 @@ public class GameplayController1_H : MonoBehaviour {
             l1._highscore = _score;
             l1._starsCollected = numberOfStarsCollected;
             l1._isCleared = true;
-            string serializedLevel1 = _xmlUtils.SerializeObject(l1);
-            _xmlUtils.CreateXML("level1H", serializedLevel1);
+            _xmlUtils.CreateXML(Globals.KEY_LEVEL_1_HILLARY, _xmlUtils.SerializeObject(l1));
 
             l2._isCleared = true;
-            string serializedLevel2 = _xmlUtils.SerializeObject(l2);
-            _xmlUtils.CreateXML("level2H", serializedLevel2);
+            _xmlUtils.CreateXML(Globals.KEY_LEVEL_2_HILLARY, _xmlUtils.SerializeObject(l2));
 
             _highscore = _score;
             _highscoreText.text = _highscore.ToString();
@@ -480,7 +478,7 @@ public class GameplayController1_H : MonoBehaviour {
 
 	void UpdateScore(int s, Vector3 position, Color c){
 
-		GameObject g = Instantiate(_textEffectPrefab, position, Quaternion.identity) as GameObject;
+		GameObject g = Instantiate(_textEffectPrefab, position, Quaternion.identity);
 		g.transform.parent = _canvas.transform;
 		g.transform.localScale = Vector3.one * 0.3f;
 
@@ -543,9 +541,7 @@ public class GameplayController1_H : MonoBehaviour {
     /// </summary>
     public void OnRestartClick(){
         Time.timeScale = 1;
-		Time.timeScale = 1;
-		int _currentSceneIndex = SceneManager.GetActiveScene().buildIndex;
-		SceneManager.LoadScene(_currentSceneIndex);
+		SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 	}
 
 	public void OnMainMenuClick(){
@@ -570,8 +566,7 @@ public class GameplayController1_H : MonoBehaviour {
         _hand.SetActive(true);
 		_tutCanon.SetActive(true);
 
-        Vector3 pos = new Vector3(-5.2f, -5.0f, 10f);
-        _hand.transform.position = pos;
+        _hand.transform.position = new Vector3(-5.2f, -5.0f, 10f);
 
 		_tutTable.Add("name","tutCanon");
 		_tutTable.Add("time",1f);
@@ -596,8 +591,7 @@ public class GameplayController1_H : MonoBehaviour {
 		_tutCanon.SetActive(false);
 		_tutSlider.SetActive(true);
 
-        Vector3 pos = new Vector3(-4.55f, 0.5f, 10f);
-        _hand.transform.position = pos;
+        _hand.transform.position = new Vector3(-4.55f, 0.5f, 10f);
 
         // The shared table is cleared because Hashtable.Add throws on a key that already exists.
         _tutTable.Clear();
@@ -618,11 +612,9 @@ public class GameplayController1_H : MonoBehaviour {
 		_tutSlider.SetActive(false);
 		_tutFireButton.SetActive(true);
 
-        Vector3 pos = new Vector3(-6f, 5.05f, 10f);
-		_hand.transform.position = pos;
+		_hand.transform.position = new Vector3(-6f, 5.05f, 10f);
 
-        Vector3 rot = new Vector3(0f, 0f, 180f);
-		_hand.transform.eulerAngles = rot;
+		_hand.transform.eulerAngles = new Vector3(0f, 0f, 180f);
 
 		_tutTable.Clear();
 		_tutTable.Add("time",1f);

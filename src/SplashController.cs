@@ -53,7 +53,7 @@ public class SplashController : MonoBehaviour {
 
 		yield return new WaitForSeconds (0.2f);
 			
-		float bgAlpha = (_bg.color).a;		
+		float bgAlpha = _bg.color.a;		
 		while(bgAlpha <= 1){
 
 			yield return new WaitForEndOfFrame();
@@ -78,7 +78,7 @@ public class SplashController : MonoBehaviour {
 
 	IEnumerator FadeOut(){
 		yield return new WaitForSeconds (1f);
-		float bgAlpha = (_bg.color).a;		
+		float bgAlpha = _bg.color.a;		
 		while(bgAlpha >= 0){
 
 			yield return new WaitForEndOfFrame();
