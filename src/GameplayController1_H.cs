@@ -227,8 +227,8 @@ public class GameplayController1_H : MonoBehaviour {
 			return;
 		}
 
-        // The first press with the fire-button hint showing ends the tutorial without firing.
-        // Every press while the tutorial is still running is ignored.
+        // The first press with the fire-button hint showing ends the tutorial, and that press fires.
+        // Every earlier press while the tutorial is still running is ignored.
         if (Globals.TUTORIAL_IN_PROGRESS && _tutFireButton.activeSelf) {
             Globals.TUTORIAL_IN_PROGRESS = false;
             _hand.SetActive(false);
@@ -297,7 +297,7 @@ public class GameplayController1_H : MonoBehaviour {
 	/// <summary>
 	/// While the tutorial runs, moving the slider moves the tutorial on to the fire-button step.
 	/// </summary>
-	public void ForceSlider(float a){
+	public void ForceSlider(float value){
 		_force = _forceSlider.value;
 
         if (Globals.TUTORIAL_IN_PROGRESS) {
