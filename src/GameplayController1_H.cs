@@ -356,7 +356,7 @@ public class GameplayController1_H : MonoBehaviour {
 		yield return new WaitForSeconds(2f);
 
 		if(_numberOfPlayers > 0 && _isGameActive){
-	        Globals.READY_TO_SHOOT = true;
+			Globals.READY_TO_SHOOT = true;
 			_shouldUpdateProjectile = true;
 		}
 
